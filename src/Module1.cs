@@ -1,13 +1,7 @@
 using System;
-using System.Runtime.CompilerServices;
-using System.Security;
 
 unsafe partial class Module1
 {
-
-#pragma warning disable CS0169 // Suppress unused field warnings.
-#pragma warning disable CS0649 // Suppress default value assignment warnings.
-
 	/// <summary>
 	/// Releases the text held 4 bytes into the pair, then leaves it as an empty inline value:
 	/// capacity 15, length 0, first character 0. After this, running the same reset again frees
@@ -1417,7 +1411,4 @@ unsafe partial class Module1
 			}
 		}
 	}
-
-#pragma warning restore CS0169
-#pragma warning restore CS0649
 }
