@@ -156,7 +156,6 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void ConstructPair(std.att* _Alval, std.aiq* _Pdest, std.bdx* _Src)
 	{
-		std.aiq* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -174,7 +173,7 @@ unsafe partial class Module1
 			// frees _Pdest.
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
@@ -273,7 +272,6 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void ConstructPair(std.auc* _Alval, std.arf* _Pdest, std.beo* _Src)
 	{
-		std.arf* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -288,14 +286,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructPair(std.auh* _Alval, std.arg* _Pdest, std.beq* _Src)
 	{
-		std.arg* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -310,14 +307,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructPair(std.aum* _Alval, std.arh* _Pdest, std.bes* _Src)
 	{
-		std.arh* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -332,7 +328,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
@@ -343,7 +339,6 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void ConstructPair(std.aur* _Alval, std.ari* _Pdest, std.beu* _Src)
 	{
-		std.ari* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -358,14 +353,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructPair(std.auw* _Alval, std.arj* _Pdest, std.bew* _Src)
 	{
-		std.arj* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -380,14 +374,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructPair(std.avb* _Alval, std.ark* _Pdest, std.bey* _Src)
 	{
-		std.ark* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -402,14 +395,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructPair(std.avg* _Alval, std.arl* _Pdest, std.bfa* _Src)
 	{
-		std.arl* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -424,14 +416,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructPair(std.avl* _Alval, std.arm* _Pdest, std.bfc* _Src)
 	{
-		std.arm* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -446,14 +437,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructPair(std.avq* _Alval, std.arn* _Pdest, std.bfe* _Src)
 	{
-		std.arn* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -468,7 +458,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
@@ -479,7 +469,6 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void ConstructPair(std.avv* _Alval, std.aro* _Pdest, std.bfg* _Src)
 	{
-		std.aro* target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -494,7 +483,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
@@ -574,7 +563,6 @@ unsafe partial class Module1
 
 	internal static void ConstructValue(std.ana* _Alval, ModelObject** _Pdest, ModelObject** _Src)
 	{
-		ModelObject** target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -588,7 +576,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Pdest);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
@@ -700,9 +688,6 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void ConstructValue(std.yr* _Alval, int* _Pdest, int* _Src)
 	{
-		int* target;
-		void* memory = _Pdest;
-		target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -716,16 +701,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, memory);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void ConstructValue(std.abb* _Alval, ModelObject** _Pdest, ModelObject** _Src)
 	{
-		ModelObject** target;
-		void* memory = _Pdest;
-		target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -739,7 +721,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, memory);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
@@ -750,9 +732,6 @@ unsafe partial class Module1
 
 	internal static void ConstructValue(std.acd* _Alval, Atom** _Pdest, Atom** _Src)
 	{
-		Atom** target;
-		void* memory = _Pdest;
-		target = _Pdest;
 		bool constructed = false;
 		try
 		{
@@ -766,14 +745,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, memory);
+				delete(_Pdest, _Pdest);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.att* allocator, std.aiq* _Ptr, std.bdx* _Val)
 	{
-		std.aiq* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -788,14 +766,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.auc* allocator, std.arf* _Ptr, std.beo* _Val)
 	{
-		std.arf* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -810,14 +787,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.auh* allocator, std.arg* _Ptr, std.beq* _Val)
 	{
-		std.arg* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -832,14 +808,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.aum* allocator, std.arh* _Ptr, std.bes* _Val)
 	{
-		std.arh* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -854,14 +829,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.aur* allocator, std.ari* _Ptr, std.beu* _Val)
 	{
-		std.ari* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -876,14 +850,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.auw* allocator, std.arj* _Ptr, std.bew* _Val)
 	{
-		std.arj* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -898,14 +871,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.avb* allocator, std.ark* _Ptr, std.bey* _Val)
 	{
-		std.ark* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -920,14 +892,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.avg* allocator, std.arl* _Ptr, std.bfa* _Val)
 	{
-		std.arl* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -942,14 +913,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.avl* allocator, std.arm* _Ptr, std.bfc* _Val)
 	{
-		std.arm* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -964,14 +934,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.avq* allocator, std.arn* _Ptr, std.bfe* _Val)
 	{
-		std.arn* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -986,14 +955,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructPair(std.avv* allocator, std.aro* _Ptr, std.bfg* _Val)
 	{
-		std.aro* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -1008,7 +976,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
@@ -1020,7 +988,6 @@ unsafe partial class Module1
 	internal static void AllocatorConstructPair(std.awa* allocator, std.arp* _Ptr, std.atp* _Val)
 	{
 		std.cj* text;
-		std.arp* target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -1043,14 +1010,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructValue(std.ana* allocator, ModelObject** _Ptr, ModelObject** _Val)
 	{
-		ModelObject** target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -1064,7 +1030,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, _Ptr);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
@@ -1199,9 +1165,6 @@ unsafe partial class Module1
 
 	internal static void AllocatorConstructValue(std.yr* allocator, int* _Ptr, int* _Val)
 	{
-		int* target;
-		void* memory = _Ptr;
-		target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -1215,16 +1178,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, memory);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructValue(std.acd* allocator, Atom** _Ptr, Atom** _Val)
 	{
-		Atom** target;
-		void* memory = _Ptr;
-		target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -1238,16 +1198,13 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, memory);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
 
 	internal static void AllocatorConstructValue(std.abb* allocator, ModelObject** _Ptr, ModelObject** _Val)
 	{
-		ModelObject** target;
-		void* memory = _Ptr;
-		target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -1261,7 +1218,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, memory);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
@@ -1391,9 +1348,6 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void ConstructValue(int* _Ptr, int* _Val)
 	{
-		int* target;
-		void* memory = _Ptr;
-		target = _Ptr;
 		bool constructed = false;
 		try
 		{
@@ -1407,7 +1361,7 @@ unsafe partial class Module1
 		{
 			if (!constructed)
 			{
-				delete(target, memory);
+				delete(_Ptr, _Ptr);
 			}
 		}
 	}
