@@ -80,20 +80,17 @@ unsafe partial class Module1
 	/// </summary>
 	internal static std._Nonscalar_ptr_iterator_tag IteratorCategory(std.ca* iterator, CDXStyle** pointer)
 	{
-		std._Nonscalar_ptr_iterator_tag category = default(std._Nonscalar_ptr_iterator_tag);
-		return category;
+		return default(std._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static std._Nonscalar_ptr_iterator_tag IteratorCategory(std.dn* iterator, int** pointer)
 	{
-		std._Nonscalar_ptr_iterator_tag category = default(std._Nonscalar_ptr_iterator_tag);
-		return category;
+		return default(std._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static std._Nonscalar_ptr_iterator_tag IteratorCategory(std.dt* iterator, ccSparseSet_Unit** pointer)
 	{
-		std._Nonscalar_ptr_iterator_tag category = default(std._Nonscalar_ptr_iterator_tag);
-		return category;
+		return default(std._Nonscalar_ptr_iterator_tag);
 	}
 
 	/// <summary>
@@ -105,14 +102,12 @@ unsafe partial class Module1
 
 	internal static std._Nonscalar_ptr_iterator_tag IteratorCategory(std.eg* iterator, ModelObject*** pointer)
 	{
-		std._Nonscalar_ptr_iterator_tag category = default(std._Nonscalar_ptr_iterator_tag);
-		return category;
+		return default(std._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static std._Nonscalar_ptr_iterator_tag IteratorCategory(std.ei* iterator, Atom*** pointer)
 	{
-		std._Nonscalar_ptr_iterator_tag category = default(std._Nonscalar_ptr_iterator_tag);
-		return category;
+		return default(std._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static Atom** CopyAtomPointers(Atom** _First, Atom** _Last, Atom** _Dest, std.acd* allocator, std._Scalar_ptr_iterator_tag category)
@@ -587,7 +582,7 @@ unsafe partial class Module1
 	/// </summary>
 	internal static std.ca* Increment(std.ca* iterator)
 	{
-		*((int*)((Byte*)(iterator) + 0)) = *((int*)((Byte*)(iterator) + 0)) + 14;
+		*((int*)(iterator)) = *((int*)(iterator)) + 14;
 		return iterator;
 	}
 
@@ -650,7 +645,7 @@ unsafe partial class Module1
 	/// </summary>
 	internal static std.dn* Increment(std.dn* iterator)
 	{
-		*((int*)((Byte*)(iterator) + 0)) = *((int*)((Byte*)(iterator) + 0)) + 4;
+		*((int*)(iterator)) = *((int*)(iterator)) + 4;
 		return iterator;
 	}
 
@@ -659,7 +654,7 @@ unsafe partial class Module1
 	/// </summary>
 	internal static ModelObject** Dereference(std.eg* iterator)
 	{
-		return (ModelObject**)*((void**)((Byte*)(iterator) + 0));
+		return (ModelObject**)*((void**)(iterator));
 	}
 
 	/// <summary>
@@ -667,18 +662,18 @@ unsafe partial class Module1
 	/// </summary>
 	internal static std.eg* Increment(std.eg* iterator)
 	{
-		*((int*)((Byte*)(iterator) + 0)) = *((int*)((Byte*)(iterator) + 0)) + 4;
+		*((int*)(iterator)) = *((int*)(iterator)) + 4;
 		return iterator;
 	}
 
 	internal static Atom** Dereference(std.ei* iterator)
 	{
-		return (Atom**)*((void**)((Byte*)(iterator) + 0));
+		return (Atom**)*((void**)(iterator));
 	}
 
 	internal static std.ei* Increment(std.ei* iterator)
 	{
-		*((int*)((Byte*)(iterator) + 0)) = *((int*)((Byte*)(iterator) + 0)) + 4;
+		*((int*)(iterator)) = *((int*)(iterator)) + 4;
 		return iterator;
 	}
 
