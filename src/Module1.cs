@@ -28,15 +28,13 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void TidyString(std.bgj* text)
 	{
-		// Despite its type, this is only the address of the capacity word at offset 20.
-		std.bgj* capacity = (std.bgj*)((Byte*)(text) + 20);
-		if (16 <= *((int*)(capacity)))
+		if (16 <= *((int*)((Byte*)(text) + 20)))
 		{
 			delete(*((void**)(text)));
 		}
-		*((int*)(capacity)) = 15;
+		*((int*)((Byte*)(text) + 20)) = 15;
 		*((int*)((Byte*)(text) + 16)) = 0;
-		*((sbyte*)(text)) = (sbyte)(0);
+		*((sbyte*)(text)) = 0;
 	}
 	/// <summary>
 	/// Frees the buffer of the three-pointer block 4 bytes into the owner, then clears all three
@@ -137,12 +135,11 @@ unsafe partial class Module1
 	}
 	internal static void Destroy(std.aab* _Alval, std.ld* _Pdest)
 	{
-		std.ld* capacity = (std.ld*)((Byte*)(_Pdest) + 20);
-		if (16 <= *((int*)(capacity)))
+		if (16 <= *((int*)((Byte*)(_Pdest) + 20)))
 		{
 			delete(*((void**)(_Pdest)));
 		}
-		*((int*)(capacity)) = 15;
+		*((int*)((Byte*)(_Pdest) + 20)) = 15;
 		*((int*)((Byte*)(_Pdest) + 16)) = 0;
 		*((sbyte*)(_Pdest)) = 0;
 	}
@@ -625,12 +622,11 @@ unsafe partial class Module1
 
 	internal static void AllocatorDestroy(std.aab* allocator, std.ld* _Ptr)
 	{
-		std.ld* capacity = (std.ld*)((Byte*)(_Ptr) + 20);
-		if (16 <= *((int*)(capacity)))
+		if (16 <= *((int*)((Byte*)(_Ptr) + 20)))
 		{
 			delete(*((void**)(_Ptr)));
 		}
-		*((int*)(capacity)) = 15;
+		*((int*)((Byte*)(_Ptr) + 20)) = 15;
 		*((int*)((Byte*)(_Ptr) + 16)) = 0;
 		*((sbyte*)(_Ptr)) = 0;
 	}
@@ -1069,12 +1065,11 @@ unsafe partial class Module1
 
 	internal static void Destroy(std.ld* _Ptr)
 	{
-		std.ld* capacity = (std.ld*)((Byte*)(_Ptr) + 20);
-		if (16 <= *((int*)(capacity)))
+		if (16 <= *((int*)((Byte*)(_Ptr) + 20)))
 		{
 			delete(*((void**)(_Ptr)));
 		}
-		*((int*)(capacity)) = 15;
+		*((int*)((Byte*)(_Ptr) + 20)) = 15;
 		*((int*)((Byte*)(_Ptr) + 16)) = 0;
 		*((sbyte*)(_Ptr)) = 0;
 	}
@@ -1128,12 +1123,11 @@ unsafe partial class Module1
 	/// </summary>
 	internal static void* DeletingDestructor(std.ld* text, uint flags)
 	{
-		std.ld* capacity = (std.ld*)((Byte*)(text) + 20);
-		if (16 <= *((int*)(capacity)))
+		if (16 <= *((int*)((Byte*)(text) + 20)))
 		{
 			delete(*((void**)(text)));
 		}
-		*((int*)(capacity)) = 15;
+		*((int*)((Byte*)(text) + 20)) = 15;
 		*((int*)((Byte*)(text) + 16)) = 0;
 		*((sbyte*)(text)) = 0;
 		// Frees the record only when bit 0 of flags is set; otherwise it stays valid as an empty
