@@ -116,7 +116,7 @@ unsafe partial class Module1
 		uint byteCount = (uint)((int)(((Byte*)(_Last) - (Byte*)(_First)) >> 2) * 4);
 		// memmove is used because the source and destination ranges may overlap. The return value
 		// is one past the last pointer written, so callers can keep appending from there.
-		return (Atom**)((Byte*)(memmove(_Dest, _First, byteCount)) + (int)(byteCount));
+		return (Atom**)((Byte*)(memmove(_Dest, _First, byteCount)) + byteCount);
 	}
 
 	/// <summary>
@@ -185,7 +185,7 @@ unsafe partial class Module1
 		uint byteCount = (uint)((int)(((Byte*)(_Last) - (Byte*)(_First)) >> 2) * 4);
 		// Returns the end of the written destination range, not its start. An empty range returns
 		// _Dest unchanged.
-		return (Atom**)((Byte*)(memmove(_Dest, _First, byteCount)) + (int)(byteCount));
+		return (Atom**)((Byte*)(memmove(_Dest, _First, byteCount)) + byteCount);
 	}
 
 	internal static std.cj* NullPointer(std.cj* value)
@@ -255,7 +255,7 @@ unsafe partial class Module1
 		// The byte count assumes 4-byte pointer slots: 8 bytes between _First and _Last means 2
 		// entries are moved.
 		uint byteCount = (uint)((int)(((Byte*)(_Last) - (Byte*)(_First)) >> 2) * 4);
-		return (xd**)((Byte*)(memmove(_Dest, _First, byteCount)) + (int)(byteCount));
+		return (xd**)((Byte*)(memmove(_Dest, _First, byteCount)) + byteCount);
 	}
 
 	/// <summary>
