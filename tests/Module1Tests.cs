@@ -45,7 +45,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job1_DestroyPairFreesTheBlockAndResetsTheText()
+	public void DestroyPairFreesTheBlockAndResetsTheText()
 	{
 		Byte* pair = (Byte*)(Module1.@new(28));
 		std.cj* text = Text(pair + 4, Long);
@@ -61,7 +61,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job1_AnInlineTextIsResetWithoutAFree()
+	public void AnInlineTextIsResetWithoutAFree()
 	{
 		std.cj* text = Text(Module1.@new(24), "Carbon");
 		Module1.TidyString((std.bgj*)(text));
@@ -71,7 +71,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job2_ConstructPairCopiesTheKeyAndText()
+	public void ConstructPairCopiesTheKeyAndText()
 	{
 		Byte* source = (Byte*)(Module1.@new(28));
 		*((int*)(source)) = 6;
@@ -85,7 +85,7 @@ public unsafe class Module1Tests
 	[Theory]
 	[InlineData(15)]
 	[InlineData(16)]
-	public void Job2_ALongTextGetsItsOwnBlockAndOutlivesTheSource(int length)
+	public void ALongTextGetsItsOwnBlockAndOutlivesTheSource(int length)
 	{
 		string value = Long.Substring(0, length);
 		Byte* source = (Byte*)(Module1.@new(28));
@@ -98,7 +98,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job3_ConstructPairCopiesTheKeyAndValue()
+	public void ConstructPairCopiesTheKeyAndValue()
 	{
 		int* source = (int*)(Module1.@new(8));
 		source[0] = 7;
@@ -110,7 +110,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job3_AnEightByteValueAtOffset8LeavesThePaddingAlone()
+	public void AnEightByteValueAtOffset8LeavesThePaddingAlone()
 	{
 		int* source = (int*)(Module1.@new(16));
 		source[0] = 8;
@@ -125,7 +125,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job3_ANullDestinationBuildsNothing()
+	public void ANullDestinationBuildsNothing()
 	{
 		short* source = (short*)(Module1.@new(8));
 		// A write through the null destination would throw here.
@@ -133,7 +133,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job4_ConstructValueCopiesOneValueAndSkipsANullDestination()
+	public void ConstructValueCopiesOneValueAndSkipsANullDestination()
 	{
 		int value = 42;
 		int* slot = (int*)(Module1.@new(4));
@@ -143,7 +143,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job5_CopyAtomPointersCopiesTheRunAndReturnsItsEnd()
+	public void CopyAtomPointersCopiesTheRunAndReturnsItsEnd()
 	{
 		Atom** run = (Atom**)(Module1.@new(12));
 		Atom** copy = (Atom**)(Module1.@new(12));
@@ -160,7 +160,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job5_AnOverlappingRunCopiesRight()
+	public void AnOverlappingRunCopiesRight()
 	{
 		xd** run = (xd**)(Module1.@new(16));
 		for (int i = 0; i < 4; i++)
@@ -172,7 +172,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job5_AnEmptyRunReturnsTheDestination()
+	public void AnEmptyRunReturnsTheDestination()
 	{
 		Atom** run = (Atom**)(Module1.@new(4));
 		Atom** copy = (Atom**)(Module1.@new(4));
@@ -182,7 +182,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job6_FillUIntsWritesEachSlotAndNoMore()
+	public void FillUIntsWritesEachSlotAndNoMore()
 	{
 		uint value = 0xCAFEu;
 		uint* slots = (uint*)(Module1.@new(16));
@@ -192,7 +192,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job6_ACountOf0WritesNothing()
+	public void ACountOf0WritesNothing()
 	{
 		uint* slots = (uint*)(Module1.@new(4));
 		*slots = 1;
@@ -202,7 +202,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job7_DestroyVectorMemberFreesTheBufferAndClearsThePointers()
+	public void DestroyVectorMemberFreesTheBufferAndClearsThePointers()
 	{
 		Byte* owner = (Byte*)(Module1.@new(16));
 		Byte* buffer = (Byte*)(Module1.@new(40));
@@ -216,7 +216,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job7_AnOwnerWithNoBufferIsClearedAllTheSame()
+	public void AnOwnerWithNoBufferIsClearedAllTheSame()
 	{
 		Byte* owner = (Byte*)(Module1.@new(16));
 		*((void**)(owner + 4)) = null;
@@ -227,7 +227,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job8_IncrementAndDereferenceWalkAnAtomRun()
+	public void IncrementAndDereferenceWalkAnAtomRun()
 	{
 		Atom** run = (Atom**)(Module1.@new(12));
 		for (int i = 0; i < 3; i++)
@@ -245,7 +245,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job8_ACDXStyleStepIs14Bytes()
+	public void ACDXStyleStepIs14Bytes()
 	{
 		std.ca* iterator = (std.ca*)(Module1.@new(4));
 		*((int*)(iterator)) = 0x4000;
@@ -254,7 +254,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job9_DeletingDestructorReleasesTheIsotopeAndItsText()
+	public void DeletingDestructorReleasesTheIsotopeAndItsText()
 	{
 		Byte* isotope = (Byte*)(Module1.@new(28));
 		*((int*)(isotope)) = 14;
@@ -267,7 +267,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job9_Flags0TearsTheCubeDownAndKeepsItReadable()
+	public void Flags0TearsTheCubeDownAndKeepsItReadable()
 	{
 		Byte* cube = (Byte*)(Module1.@new(16));
 		*((int*)(cube)) = 3;
@@ -283,7 +283,7 @@ public unsafe class Module1Tests
 	}
 
 	[Fact]
-	public void Job9_Flags2FreesNothing()
+	public void Flags2FreesNothing()
 	{
 		Byte* element = (Byte*)(Module1.@new(28));
 		*((int*)(element)) = 6;
